@@ -1,0 +1,23 @@
+using System.Runtime.Serialization;
+
+namespace SolneNor.Models.V01
+{
+  /// <summary>
+  /// Common base for report queries; the requestId is matched back on the response.
+  /// </summary>
+  [DataContract]
+  public abstract class ReportRequest
+  {
+    [DataMember(Name = "requestId")]
+    public string RequestId { get; set; }
+  }
+
+  /// <summary>
+  /// Carries no DataContract attribute, unlike ReportRequest.
+  /// </summary>
+  public abstract class ReportResponse
+  {
+    [DataMember(Name = "requestId")]
+    public string RequestId { get; set; }
+  }
+}
