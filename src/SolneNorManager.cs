@@ -714,9 +714,9 @@ namespace SolneNor
                 throw new NullReferenceException("Request ID is invalid");
             }
 
-            // Validation also normalizes the request: an Undefined report type is changed in place
+            // Validation also normalizes the request: a None report type is changed in place
             // to Simple on the caller's object before sending.
-            if (accountReportRequest.Type == AccountReportType.Undefined)
+            if (accountReportRequest.Type == AccountReportType.None)
             {
                 accountReportRequest.Type = AccountReportType.Simple;
             }

@@ -422,7 +422,7 @@ namespace SolneNor.Api
                             queries += $"&type=full";
                         // G formatting of a flags value separates names with a comma and a space;
                         // removing the spaces leaves a plain comma-separated list.
-                        if (req.State != PaymentState.None)
+                        if (req.State != AccountReportState.None)
                             queries += $"&state={req.State:G}".Replace(" ", "");
                     }
                     
@@ -430,7 +430,7 @@ namespace SolneNor.Api
                     {
                         var req = request as AccountBalanceRequest;
                         queries += $"requestId={HttpUtility.UrlEncode(req.RequestId)}";
-                        if (req.Type != BalanceType.None)
+                        if (req.Type != AccountBalanceType.None)
                             queries += $"&type={(int)req.Type}";
                         // Only the first entry of Dates is sent; a null or empty array sends no
                         // date.

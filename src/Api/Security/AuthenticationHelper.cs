@@ -18,7 +18,7 @@ using Newtonsoft.Json;
 
 namespace SolneNor.Api.Security
 {
-    class AuthenticationHelper
+    partial class AuthenticationHelper
     {
         public static string CreateAuthenticationHeader(PaymentRequest request, AuthenticationParams authParams, out string salt)
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using SolneNor.Api.Security;
-using SolneNor.Services.Rest;
 using SolneNor.Utility;
 
 // ReSharper disable CheckNamespace
@@ -220,8 +219,8 @@ namespace SolneNor.Models.V01
     /// <param name="accountTransfer"></param>
     public static implicit operator PaymentTransaction(AccountTransferTransaction accountTransfer) {
 
-      // Type is copied unchanged and may stay null, unlike the other builders, which fix it or
-      // leave it unset. Account is filled here first and may be replaced by the
+      // Type is copied unchanged and may stay null, since AddAccountTransfer stamps no code.
+      // Account is filled here first and may be replaced by the
       // registration-number logic below.
       var result = new PaymentTransaction {
         Type = accountTransfer.Type,
@@ -660,9 +659,10 @@ namespace SolneNor.Models.V01
     public static implicit operator PaymentTransaction(Giro01Transaction giroTransaction)
     {
       // The giro account is wrapped in the form "+01<+account<" with no reference. Example:
-      // account "12345678" gives "+01<+12345678<". Type is left unset.
+      // account "12345678" gives "+01<+12345678<". Type is the code the Add helper stamped.
       return new PaymentTransaction
       {
+        Type = giroTransaction.Type,
         PaymentId = giroTransaction.PaymentId,
         PaymentDate = giroTransaction.PaymentDate,
         Account = $"+01<+{giroTransaction.Account}<",
@@ -730,6 +730,7 @@ namespace SolneNor.Models.V01
       // of this builder.
       return new PaymentTransaction
       {
+        Type = giroTransaction.Type,
         PaymentId = giroTransaction.PaymentId,
         PaymentDate = giroTransaction.PaymentDate,
         Account = $"+04<{giroTransaction.Reference}+{giroTransaction.Account}<",
@@ -783,6 +784,7 @@ namespace SolneNor.Models.V01
       // code line are carried over.
       return new PaymentTransaction
       {
+        Type = giroTransaction.Type,
         PaymentId = giroTransaction.PaymentId,
         PaymentDate = giroTransaction.PaymentDate,
         Account = $"+15<{giroTransaction.Reference}+{giroTransaction.Account}<",
@@ -835,6 +837,7 @@ namespace SolneNor.Models.V01
       // Example: reference "1234" and account "5678" give "+71<1234+5678<".
       return new PaymentTransaction
       {
+        Type = fiTransaction.Type,
         PaymentId = fiTransaction.PaymentId,
         PaymentDate = fiTransaction.PaymentDate,
         Account = $"+71<{fiTransaction.Reference}+{fiTransaction.Account}<",
@@ -898,6 +901,7 @@ namespace SolneNor.Models.V01
       // FI 73 carries no reference, so the code line has an empty reference part: "+73<+account<".
       return new PaymentTransaction
       {
+        Type = fiTransaction.Type,
         PaymentId = fiTransaction.PaymentId,
         PaymentDate = fiTransaction.PaymentDate,
         Account = $"+73<+{fiTransaction.Account}<",
@@ -958,6 +962,7 @@ namespace SolneNor.Models.V01
       // Example: reference "11" and account "22" give "+75<11+22<".
       return new PaymentTransaction
       {
+        Type = fiTransaction.Type,
         PaymentId = fiTransaction.PaymentId,
         PaymentDate = fiTransaction.PaymentDate,
         Account = $"+75<{fiTransaction.Reference}+{fiTransaction.Account}<",
