@@ -62,8 +62,8 @@ namespace SolneNor
         #region === Payment ===
 
         /// <summary>
-        /// Only the credentials are checked here. The request itself reaches the gateway without
-        /// passing through ValidatePaymentRequest.
+        /// The credentials and then the request are checked (ValidatePaymentRequest) before it is
+        /// sent.
         /// </summary>
         public Task<PaymentResponse> SubmitPaymentAsync(PaymentRequest paymentRequest, AuthenticationParams authenticationParams = null, string userSecret = null)
         {
@@ -73,13 +73,14 @@ namespace SolneNor
             }
 
             ValidateAuthenticationParams(authenticationParams);
+            ValidatePaymentRequest(paymentRequest);
 
             return PaymentInternal(paymentRequest, authenticationParams, userSecret);
         }
 
         /// <summary>
-        /// This overload sends raw JSON as given. No PaymentRequest validation runs, and userSecret
-        /// is accepted but not applied to the credentials.
+        /// This overload sends raw JSON as given. No PaymentRequest validation runs; a non-empty
+        /// userSecret is applied to the credentials as in the other calls.
         /// </summary>
         public Task<PaymentResponse> SubmitPaymentAsync(string paymentJson, AuthenticationParams authenticationParams = null, string userSecret = null)
         {
@@ -89,6 +90,11 @@ namespace SolneNor
             }
 
             ValidateAuthenticationParams(authenticationParams);
+
+            if (userSecret.IsNotNullOrEmpty())
+            {
+                authenticationParams.UserSecretToken = userSecret.ToHash();
+            }
 
             using (ClientService client = new ClientService(authenticationParams))
             {
@@ -618,8 +624,8 @@ namespace SolneNor
         #region === Payment Validation===
 
         /// <summary>
-        /// No public method in this class calls this validator. A null Transactions collection
-        /// would throw from the foreach rather than produce a message.
+        /// SubmitPaymentAsync calls this validator. A null Transactions collection would throw from
+        /// the foreach rather than produce a message.
         /// </summary>
         private static void ValidatePaymentRequest(PaymentRequest paymentRequest)
         {
