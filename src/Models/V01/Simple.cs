@@ -781,7 +781,7 @@ namespace SolneNor.Models.V01
     public static implicit operator PaymentTransaction(Giro15Transaction giroTransaction)
     {
       // Example: reference "99" and account "12" give "+15<99+12<". Only the base fields and the
-      // code line are carried over.
+      // code line (and the type the Add helper stamped) are carried over.
       return new PaymentTransaction
       {
         Type = giroTransaction.Type,
