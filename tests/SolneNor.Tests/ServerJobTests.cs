@@ -133,6 +133,7 @@ namespace SolneNor.Tests
             Assert.Contains(";statement-1;", text);
             Assert.Contains(";statement-2;", text);
             Assert.Contains("74970.00", text);
+            Assert.Equal("statement-q", response.RequestId);
         }
 
         [Fact]
@@ -158,7 +159,7 @@ namespace SolneNor.Tests
         {
             var response = Manager().GetCvrInfo(new CvrRequest { RequestId = "cvr", Cvr = 1234567 });
 
-            Assert.Equal(("Kro Pedersen K/S", "Odense C"), (response.Name, response.City));
+            Assert.Equal(("Kro Pedersen K/S", "Odense C", "cvr"), (response.Name, response.City, response.RequestId));
         }
 
         [Fact]

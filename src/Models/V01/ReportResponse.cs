@@ -7,6 +7,7 @@ namespace SolneNor.Models.V01;
 /// <summary>
 /// Generic abstract class for report responses. Use a derived class for actual responses.
 /// </summary>
+[DataContract]
 public abstract class ReportResponse
 {
     [DataMember(Name = "requestId")]
