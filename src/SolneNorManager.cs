@@ -93,7 +93,7 @@ namespace SolneNor
 
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -385,16 +385,15 @@ namespace SolneNor
         #region === Payment ===
 
         /// <summary>
-        /// A non-empty userSecret replaces UserSecretToken on the supplied params object. When the
-        /// caller passes no params, that object is the manager's own AuthenticationParams, so the
-        /// new secret stays in effect for later calls. All the other *Internal methods follow this
-        /// same pattern.
+        /// A non-empty userSecret is used for this call alone, through a copy of the supplied
+        /// params, so neither the caller's object nor the manager's own AuthenticationParams
+        /// changes. All the other *Internal methods follow this same pattern.
         /// </summary>
         private Task<PaymentResponse> PaymentInternal(PaymentRequest paymentRequest, AuthenticationParams authenticationParams, string userSecret = null)
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             // The returned Task is handed back before the using block disposes the client. The
@@ -415,7 +414,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -432,7 +431,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -450,7 +449,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -468,7 +467,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -485,7 +484,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -502,7 +501,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -519,7 +518,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -537,7 +536,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -555,7 +554,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -573,7 +572,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -591,7 +590,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -609,7 +608,7 @@ namespace SolneNor
         {
             if (userSecret.IsNotNullOrEmpty())
             {
-                authenticationParams.UserSecretToken = userSecret.ToHash();
+                authenticationParams = WithUserSecret(authenticationParams, userSecret);
             }
 
             using (ClientService client = new ClientService(authenticationParams))
@@ -620,6 +619,20 @@ namespace SolneNor
         }
 
         #endregion
+
+        private static AuthenticationParams WithUserSecret(AuthenticationParams authenticationParams, string userSecret)
+        {
+            return new AuthenticationParams
+            {
+                ErpName = authenticationParams.ErpName,
+                ErpKey = authenticationParams.ErpKey,
+                RegId = authenticationParams.RegId,
+                AccountId = authenticationParams.AccountId,
+                Iban = authenticationParams.Iban,
+                UserName = authenticationParams.UserName,
+                UserSecretToken = userSecret.ToHash()
+            };
+        }
 
         #region === Payment Validation===
 

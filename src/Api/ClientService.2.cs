@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
@@ -180,7 +181,7 @@ namespace SolneNor.Api
         /// </summary>
         public Task<TResponse> GetAccountReport<TResponse>(AccountReportRequest request, int timeout = DefaultTimeout)
         {
-            return DoRequest<AccountReportRequest, TResponse>("POST", request, timeout);
+            return DoRequest<AccountReportRequest, TResponse>("GET", request, timeout);
         }
 
         public Task<AccountBalanceResponse> GetAccountBalance(AccountBalanceRequest request, int timeout = DefaultTimeout)
@@ -371,6 +372,14 @@ namespace SolneNor.Api
                 };
                 // ReSharper disable once PossibleNullReferenceException
                 var jsonRequest = JsonConvert.SerializeObject(request, jsonSettings);
+                // An XML body and its reply are written and read through the models' data contracts.
+                if (contentType == XmlContentType)
+                {
+                    var xml = new StringBuilder();
+                    using (var writer = System.Xml.XmlWriter.Create(xml, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+                        new DataContractSerializer(request.GetType()).WriteObject(writer, request);
+                    jsonRequest = xml.ToString();
+                }
 
                 // Make request
                 var uri = $"https://{Host ?? DefaultHost}/{uriPath}";
@@ -539,6 +548,8 @@ namespace SolneNor.Api
                             }
                             // A 2xx reply with no response stream leaves jsonResponse null when it
                             // is deserialized.
+                            if (contentType == XmlContentType)
+                                return (TResponse)new DataContractSerializer(typeof(TResponse)).ReadObject(System.Xml.XmlReader.Create(new StringReader(jsonResponse)));
                             return JsonConvert.DeserializeObject<TResponse>(jsonResponse);
                         }
                     }

@@ -3,8 +3,8 @@
  * objects. Each public method hands its request to DoRequest. DoRequest runs on a thread-pool task
  * and asks AuthenticationHelper for a signed Authorization header plus a salt. It picks the path,
  * and sometimes overrides the HTTP method, by the request's runtime type, then writes the request
- * as a JSON body for POST or puts selected fields in the query string for GET. The raw-JSON
- * PostPayment overload does the same for a payment with async I/O. A 2xx reply is deserialized,
+ * as a JSON (or XML) body for POST or puts selected fields in the query string for GET. The
+ * raw-JSON PostPayment overload does the same for a payment with async I/O. A 2xx reply is deserialized,
  * and every other outcome ends in a ClientException carrying the status code and description.
  */
 using System;
@@ -13,6 +13,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.Serialization;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
@@ -192,12 +193,12 @@ namespace SolneNor.Api
         }
 
         /// <summary>
-        /// Passes POST, so the request travels as a JSON body and the type=simple/full query
-        /// mapping in DoRequest is not used; TResponse only chooses how the reply is deserialized.
+        /// Goes out as GET, so DoRequest adds type=simple or type=full to the query when TResponse
+        /// is SimpleAccountReportResponse or FullAccountReportResponse.
         /// </summary>
         public Task<TResponse> GetAccountReport<TResponse>(AccountReportRequest request, int timeout = DefaultTimeout)
         {
-            return this.DoRequest<AccountReportRequest, TResponse>("POST", request, timeout);
+            return this.DoRequest<AccountReportRequest, TResponse>("GET", request, timeout);
         }
 
 
@@ -373,6 +374,14 @@ namespace SolneNor.Api
                 };
 
                 string requestJson = JsonConvert.SerializeObject(request, serializerSettings);
+                // An XML body and its reply are written and read through the models' data contracts.
+                if (contentType == ClientService.XmlContentType)
+                {
+                    var xml = new StringBuilder();
+                    using (var writer = System.Xml.XmlWriter.Create(xml, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+                        new DataContractSerializer(request.GetType()).WriteObject(writer, request);
+                    requestJson = xml.ToString();
+                }
 
                 string requestUrl = $"https://{this.Host ?? ClientService.DefaultHost}/{uri}";
                 if (method == "GET")
@@ -544,6 +553,8 @@ namespace SolneNor.Api
 
                             // The whole body is read as text before parsing, and the same text is
                             // echoed to the debug output.
+                            if (contentType == ClientService.XmlContentType)
+                                return (TResponse)new DataContractSerializer(typeof(TResponse)).ReadObject(System.Xml.XmlReader.Create(new StringReader(responseBody)));
                             return JsonConvert.DeserializeObject<TResponse>(responseBody);
                         }
                     }

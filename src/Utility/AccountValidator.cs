@@ -10,15 +10,14 @@ namespace SolneNor.Utility
     public sealed class AccountValidator
     {
         /// <summary>
-        /// The pattern has no anchors, so a match anywhere in the input is enough; the middle group
-        /// allows 0 to 16 digits and the last group 7 or 8 digits.
+        /// The pattern must match the whole input; the middle group allows 0 to 16 digits and the
+        /// last group 7 or 8 digits.
         /// </summary>
-        private const string OcrRegex = @"(\+\d{2}\<)(\d{0,16})(\+\d{7,8}\<)";
+        private const string OcrRegex = @"^(\+\d{2}\<)(\d{0,16})(\+\d{7,8}\<)$";
         /// <summary>
-        /// Unanchored, so any 8 or 11 character run of the right shape inside a longer string also
-        /// passes.
+        /// The pattern must match the whole input, which is 8 or 11 characters of the right shape.
         /// </summary>
-        private const string BicRegex = "([a-zA-Z]{4}[a-zA-Z]{2}[a-zA-Z0-9]{2}([a-zA-Z0-9]{3})?)";
+        private const string BicRegex = "^([a-zA-Z]{4}[a-zA-Z]{2}[a-zA-Z0-9]{2}([a-zA-Z0-9]{3})?)$";
 
         /// <summary>
         /// Valider om et BIC/SWIFT er gyldigt
@@ -56,6 +55,8 @@ namespace SolneNor.Utility
         /// <returns></returns>
         public static bool ValidateIban(string account)
         {
+            // The spaces that customarily split an IBAN into groups are not part of it.
+            account = account?.Replace(" ", "");
             // Inputs shorter than four characters cannot hold a country code plus check digits,
             // and Substring below would throw.
             if (string.IsNullOrEmpty(account) || account.Length < 4) { return false; }
@@ -77,8 +78,8 @@ namespace SolneNor.Utility
                 }
                 else
                 {
-                    // Any character that is not a letter is copied as is, so spaces or symbols
-                    // reach BigInteger.Parse and make it throw.
+                    // Any character that is not a letter is copied as is, so symbols reach
+                    // BigInteger.Parse and make it throw.
                     iban += c.ToString();
                 }
             }

@@ -41,6 +41,7 @@ namespace BankApi
         public string Owner { get; set; }
         public string Currency { get; set; }
         public double OpeningBalance { get; set; }
+        public AccountBalanceCredit Credit { get; set; }
         public string Number => (RegId + AccountId).ToUpper();
     }
 

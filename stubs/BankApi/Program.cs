@@ -136,9 +136,15 @@ Map("POST", "status", (context, account, body) =>
     return Response(account, request.RequestId, found.Select(Answer));
 });
 
-Map("POST", "report/account", (context, account, body) =>
+// The report's fields come in the query; its type is asked for as type=simple or type=full.
+Map("GET", "report/account", (context, account, body) =>
 {
-    var request = Body<AccountReportRequest>(body);
+    var request = new AccountReportRequest
+    {
+        RequestId = Query(context, "requestId"), From = QueryDate(context, "from"), To = QueryDate(context, "to"),
+        State = Enum.Parse<AccountReportState>(Query(context, "state") ?? "None"),
+        Type = Query(context, "type") == "full" ? AccountReportType.Full : AccountReportType.Simple
+    };
     var codes = new AccountReportTransactionCodes { Domain = "PMNT", Family = "ICDT", SubFamily = "DMCT", Text = "Payment" };
     var booked = bank.Bookings(account).Where(b => Within(b.Payment.Transaction.PaymentDate.Date, request.From, request.To)).ToList();
     if (request.State.HasFlag(AccountReportState.New))
@@ -202,9 +208,9 @@ Map("GET", "report/balance", (context, account, body) =>
         var opening = account.OpeningBalance - bookings.Where(b => b.Payment.Transaction.PaymentDate.Date < day).Sum(b => b.Payment.Transaction.Amount);
         var closing = opening - bookings.Where(b => b.Payment.Transaction.PaymentDate.Date == day).Sum(b => b.Payment.Transaction.Amount);
         if (type.HasFlag(AccountBalanceType.Opening))
-            entries.Add(new AccountBalanceEntry { Date = day, Type = AccountBalanceType.Opening, Amount = opening });
+            entries.Add(new AccountBalanceEntry { Date = day, Type = AccountBalanceType.Opening, Amount = opening, Credit = account.Credit });
         if (type.HasFlag(AccountBalanceType.Closing))
-            entries.Add(new AccountBalanceEntry { Date = day, Type = AccountBalanceType.Closing, Amount = closing });
+            entries.Add(new AccountBalanceEntry { Date = day, Type = AccountBalanceType.Closing, Amount = closing, Credit = account.Credit });
     }
     return new AccountBalanceResponse { RequestId = Query(context, "requestId"), Account = account.Number, Currency = account.Currency, Type = type, Entries = entries };
 });

@@ -9,6 +9,7 @@ namespace SolneNor.Tests
         [InlineData("DK5000400440116243", true)]
         [InlineData("dk5000400440116243", true)]
         [InlineData("GB82WEST12345698765432", true)]
+        [InlineData("DK50 0040 0440 1162 43", true)]
         [InlineData("DK5100400440116243", false)]
         [InlineData("DK5", false)]
         [InlineData(null, false)]

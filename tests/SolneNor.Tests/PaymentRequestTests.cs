@@ -53,6 +53,7 @@ namespace SolneNor.Tests
 
             var fi73 = SimpleTransaction.Fi73;
             fi73.PaymentId = "p10"; fi73.Amount = 100; fi73.Account = "81234567"; fi73.Creditor = Creditor("Kreditor 73");
+            fi73.OnBehalfOf = new PaymentRequestDebtor { Name = "Debitor 73" };
             request.AddFi73Transfer(fi73);
 
             var fi75 = SimpleTransaction.Fi75;
@@ -63,7 +64,7 @@ namespace SolneNor.Tests
 
             var t = request.Transactions;
             Assert.Equal(Enumerable.Range(1, 12).Select(i => "p" + i), t.Select(x => x.PaymentId));
-            Assert.Equal(new int?[] { null, 10, 11, 2, 2, 3, 4, 5, 6, 7, 8, 1 }, t.Select(x => x.Type));
+            Assert.Equal(new int?[] { 1, 10, 11, 2, 2, 3, 4, 5, 6, 7, 8, 1 }, t.Select(x => x.Type));
             Assert.Equal(new[]
             {
                 "12340000567890", "DK5000400440116243", "987654321", "DK12345678", "0101900002",
@@ -77,19 +78,22 @@ namespace SolneNor.Tests
             Assert.Equal("Firma ApS", t[3].Creditor.Name);
             Assert.Equal("Jens Hansen", t[4].Creditor.Name);
             Assert.Equal("Kreditor 73", t[9].Creditor.Name);
+            Assert.Equal("Debitor 73", t[9].Debtor.Name);
             Assert.Equal("DKK", t[5].Currency);
             Assert.Equal(DateTime.Today, t[5].PaymentDate);
         }
 
         [Fact]
-        public void Account_transfer_keeps_account_as_given_unless_reg_no_is_four_and_account_ten_at_most()
+        public void Account_transfer_keeps_account_as_given_unless_reg_no_is_three_or_four_and_account_ten_at_most()
         {
             PaymentTransaction noRegNo = new AccountTransferTransaction { AccountNumber = " 12345 " };
             PaymentTransaction shortRegNo = new AccountTransferTransaction { BankRegistrationNumber = "123", AccountNumber = "12345" };
+            PaymentTransaction twoDigitRegNo = new AccountTransferTransaction { BankRegistrationNumber = "12", AccountNumber = "12345" };
             PaymentTransaction longAccount = new AccountTransferTransaction { BankRegistrationNumber = "1234", AccountNumber = "12345678901" };
 
             Assert.Equal("12345", noRegNo.Account);
-            Assert.Equal("12345", shortRegNo.Account);
+            Assert.Equal("01230000012345", shortRegNo.Account);
+            Assert.Equal("12345", twoDigitRegNo.Account);
             Assert.Equal("12345678901", longAccount.Account);
         }
 
@@ -157,9 +161,11 @@ namespace SolneNor.Tests
             var cpr = new EasyCprTransaction { PaymentId = "c", Amount = 1, Cpr = "0101900003", Name = "N" };
             var cvr = new EasyCvrTransaction { PaymentId = "v", Amount = 1, Cvr = "1212345678", Name = "N" };
             var giro = new Giro04Transaction { PaymentId = "g", Amount = 1, Account = "123456" };
+            var transfer = new AccountTransferTransaction { Amount = 1, BankRegistrationNumber = "1234", AccountNumber = "1" };
             Assert.Equal("account", Assert.Throws<ArgumentOutOfRangeException>(() => request.AddEasyTransfer(cpr)).ParamName);
             Assert.Equal("account", Assert.Throws<ArgumentOutOfRangeException>(() => request.AddEasyTransfer(cvr)).ParamName);
             Assert.Equal("account", Assert.Throws<ArgumentOutOfRangeException>(() => request.AddGiro04Transfer(giro)).ParamName);
+            Assert.Equal("PaymentId", Assert.Throws<ArgumentOutOfRangeException>(() => request.AddAccountTransfer(transfer)).ParamName);
 
             var sepa = new SepaTransferTransaction { PaymentId = "s", Amount = 1, Iban = "DK5000400440116243", Creditor = new PaymentRequestCreditor { Name = "A" } };
             Assert.Equal("Currency", Assert.Throws<ArgumentOutOfRangeException>(() => request.AddSepaTransfer(sepa)).ParamName);

@@ -97,7 +97,7 @@ namespace SolneNor.Tests
             manager.SubmitPayment(TwoPayments("report", 100, 250.50));
 
             var simple = manager.GetAccountReport<SimpleAccountReportResponse>(new AccountReportRequest { RequestId = "report-s" });
-            var full = manager.GetAccountReport<FullAccountReportResponse>(new AccountReportRequest { RequestId = "report-f", Type = AccountReportType.Full });
+            var full = manager.GetAccountReport<FullAccountReportResponse>(new AccountReportRequest { RequestId = "report-f" });
 
             Assert.Equal(new[] { "report-1", "report-2" }, simple.Entries.Select(e => e.DebtorsPaymentId));
             Assert.Equal(new[] { 49900, 49649.50 }, simple.Entries.Select(e => e.Balance));
@@ -117,8 +117,8 @@ namespace SolneNor.Tests
                 RequestId = "balance-q", Dates = new[] { DateTime.Today }, Type = AccountBalanceType.Opening | AccountBalanceType.Closing
             });
 
-            Assert.Equal(new[] { (AccountBalanceType.Opening, 25000.0), (AccountBalanceType.Closing, 23500.0) },
-                response.Entries.Select(e => (e.Type, e.Amount)));
+            Assert.Equal(new[] { (AccountBalanceType.Opening, 25000.0, 20000.0, false), (AccountBalanceType.Closing, 23500.0, 20000.0, false) },
+                response.Entries.Select(e => (e.Type, e.Amount, e.Credit.Amount, e.Credit.IncludedInBalance)));
         }
 
         [Fact]
@@ -221,6 +221,9 @@ namespace SolneNor.Tests
 
             Assert.Equal(401, (await Assert.ThrowsAsync<ClientException>(() => Manager(erpKey: Guid.NewGuid()).GetStatusAsync(request))).StatusCode);
             Assert.Equal(401, (await Assert.ThrowsAsync<ClientException>(() => Manager(secret: "wrong").SubmitPaymentAsync(TwoPayments("wrong")))).StatusCode);
+            var manager = Manager();
+            Assert.Equal(401, (await Assert.ThrowsAsync<ClientException>(() => manager.GetStatusAsync(request, userSecret: "wrong"))).StatusCode);
+            Assert.Equal("credentials", (await manager.GetStatusAsync(request)).RequestId);
             Assert.Equal(404, (await Assert.ThrowsAsync<ClientException>(() => Manager().GetCvrInfoAsync(new CvrRequest { RequestId = "cvr-x", Cvr = 99999999 }))).StatusCode);
         }
     }

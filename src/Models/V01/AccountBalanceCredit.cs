@@ -12,10 +12,9 @@ namespace SolneNor.Models.V01
         public double Amount { get; set; }
 
         /// <summary>
-        /// EmitDefaultValue is false while IsRequired is true, so a false value is left out on
-        /// write and then fails the required check when the same contract is read back.
+        /// Required, so false is written too.
         /// </summary>
-        [DataMember(Name = "included", IsRequired = true, EmitDefaultValue = false)]
+        [DataMember(Name = "included", IsRequired = true, EmitDefaultValue = true)]
         public bool IncludedInBalance { get; set; }
     }
 }

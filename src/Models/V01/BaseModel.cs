@@ -13,8 +13,9 @@ namespace SolneNor.Models.V01
   }
 
   /// <summary>
-  /// Carries no DataContract attribute, unlike ReportRequest.
+  /// Common base for report replies, carrying the requestId back.
   /// </summary>
+  [DataContract]
   public abstract class ReportResponse
   {
     [DataMember(Name = "requestId")]

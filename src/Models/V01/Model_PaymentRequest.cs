@@ -91,12 +91,10 @@ public static class PaymentRequestExtension
         return account;
     }
 
-    /// <summary>
-    /// Appends the transfer as given: this helper sets no Type and calls no Validate, so the
-    /// caller's values go through untouched.
-    /// </summary>
     public static PaymentTransaction AddAccountTransfer(this PaymentRequest request, AccountTransferTransaction transaction)
     {
+        transaction.Type = 1;
+        transaction.Validate();
         return request?.Join(transaction);
     }
 

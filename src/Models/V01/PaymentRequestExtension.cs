@@ -17,6 +17,9 @@ namespace SolneNor.Models.V01
     /// </summary>
     public static PaymentTransaction AddAccountTransfer(this PaymentRequest request, AccountTransferTransaction transaction)
     {
+      transaction.Type = (int)PaymentType.Domestic;
+      transaction.Validate();
+
       if (request == null) return null;
 
       return Join(request, transaction);

@@ -219,7 +219,7 @@ namespace SolneNor.Models.V01
     /// <param name="accountTransfer"></param>
     public static implicit operator PaymentTransaction(AccountTransferTransaction accountTransfer) {
 
-      // Type is copied unchanged and may stay null, since AddAccountTransfer stamps no code.
+      // Type is copied unchanged; AddAccountTransfer stamps code 1.
       // Account is filled here first and may be replaced by the
       // registration-number logic below.
       var result = new PaymentTransaction {
@@ -242,7 +242,7 @@ namespace SolneNor.Models.V01
       };
 
       // A registration number that is null keeps the account number as given, only trimmed; one
-      // that is present but not exactly four characters, or an account number longer than ten,
+      // that is present but not three or four characters, or an account number longer than ten,
       // leaves Account as the untrimmed AccountNumber set in the initializer above.
       var registrationNumber = accountTransfer.BankRegistrationNumber?.Trim();
       var accountNumber = accountTransfer.AccountNumber?.Trim();
@@ -250,8 +250,8 @@ namespace SolneNor.Models.V01
       if (registrationNumber == null) {
         result.Account = accountNumber;
       }
-      else if (accountNumber?.Length <= 10 && registrationNumber?.Length == 4) {
-        // PadLeft(4) changes nothing here because the length is already four; the account part is
+      else if (accountNumber?.Length <= 10 && registrationNumber.Length >= 3 && registrationNumber.Length <= 4) {
+        // PadLeft(4) makes a three-digit registration number four; the account part is
         // zero-padded to exactly ten characters.
         result.Account = registrationNumber?.PadLeft(4, '0');
         result.Account += accountNumber?.PadLeft(10, '0');
@@ -910,7 +910,8 @@ namespace SolneNor.Models.V01
         Text = fiTransaction.Text,
         Creditor = fiTransaction.Creditor,
         CreditorText = fiTransaction.CreditorText,
-        CreditorMessage = fiTransaction.CreditorMessage
+        CreditorMessage = fiTransaction.CreditorMessage,
+        Debtor = fiTransaction.OnBehalfOf
       };
     }
   }

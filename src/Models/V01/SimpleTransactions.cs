@@ -73,7 +73,7 @@ namespace SolneNor.Models.V01
 
    /// <summary>
    /// This domestic transfer has no Validate override, so only the base checks apply. Its payment
-   /// type is whatever the caller puts in Type rather than a fixed value.
+   /// type is the Domestic code that AddAccountTransfer stamps.
    /// </summary>
    public class AccountTransferTransaction : SimpleTransaction
    {
@@ -135,11 +135,11 @@ namespace SolneNor.Models.V01
          }
 
          // A null account number makes the lifted comparison false. When both parts fit, the
-         // account becomes the four-character registration number followed by the account number
-         // left-padded with zeros to ten characters. For example, registration "1234" and account
-         // "567890" give "12340000567890". PadLeft(4) never changes a string that is already four
-         // long.
-         if (accountNumber?.Length <= 10 && bankRegistrationNumber.Length == 4)
+         // account becomes the registration number left-padded with zeros to four characters,
+         // followed by the account number left-padded with zeros to ten characters. For example,
+         // registration "1234" and account "567890" give "12340000567890", and "123" gives
+         // "01230000567890".
+         if (accountNumber?.Length <= 10 && bankRegistrationNumber.Length >= 3 && bankRegistrationNumber.Length <= 4)
          {
             result.Account = bankRegistrationNumber.PadLeft(4, '0');
             result.Account += accountNumber.PadLeft(10, '0');
@@ -147,7 +147,7 @@ namespace SolneNor.Models.V01
 
          // Otherwise, Account keeps the untrimmed AccountNumber from the initializer and the
          // registration number is dropped. This happens when the registration number is not
-         // exactly four characters, or the account number is null or longer than ten.
+         // three or four characters, or the account number is null or longer than ten.
          return result;
       }
    }
@@ -357,8 +357,8 @@ namespace SolneNor.Models.V01
    }
 
    /// <summary>
-   /// This and the slip kinds below set no Type, Urgency or Charges in their conversion; their kind
-   /// travels only in the encoded account string.
+   /// This and the slip kinds below carry over the Type their Add helper stamps, but set no Urgency
+   /// or Charges in their conversion; their kind also travels in the encoded account string.
    /// </summary>
    public class Giro01Transaction : SimpleTransaction
    {
@@ -384,6 +384,7 @@ namespace SolneNor.Models.V01
       {
          return new PaymentTransaction
          {
+            Type = giroTransaction.Type,
             PaymentId = giroTransaction.PaymentId,
             PaymentDate = giroTransaction.PaymentDate,
             Account = $"+01<+{giroTransaction.Account}<",
@@ -424,6 +425,7 @@ namespace SolneNor.Models.V01
       {
          return new PaymentTransaction
          {
+            Type = giroTransaction.Type,
             PaymentId = giroTransaction.PaymentId,
             PaymentDate = giroTransaction.PaymentDate,
             Account = $"+04<{giroTransaction.Reference}+{giroTransaction.Account}<",
@@ -458,6 +460,7 @@ namespace SolneNor.Models.V01
       {
          return new PaymentTransaction
          {
+            Type = giroTransaction.Type,
             PaymentId = giroTransaction.PaymentId,
             PaymentDate = giroTransaction.PaymentDate,
             Account = $"+15<{giroTransaction.Reference}+{giroTransaction.Account}<",
@@ -491,6 +494,7 @@ namespace SolneNor.Models.V01
       {
          return new PaymentTransaction
          {
+            Type = fiTransaction.Type,
             PaymentId = fiTransaction.PaymentId,
             PaymentDate = fiTransaction.PaymentDate,
             Account = $"+71<{fiTransaction.Reference}+{fiTransaction.Account}<",
@@ -517,13 +521,14 @@ namespace SolneNor.Models.V01
       }
 
       /// <summary>
-      /// As with code 01, the reference field stays empty; this kind also passes the creditor and
-      /// its texts.
+      /// As with code 01, the reference field stays empty; this kind also passes the creditor, its
+      /// texts and the debtor.
       /// </summary>
       public static implicit operator PaymentTransaction(Fi73Transaction fiTransaction)
       {
          return new PaymentTransaction
          {
+            Type = fiTransaction.Type,
             PaymentId = fiTransaction.PaymentId,
             PaymentDate = fiTransaction.PaymentDate,
             Account = $"+73<+{fiTransaction.Account}<",
@@ -532,7 +537,8 @@ namespace SolneNor.Models.V01
             Text = fiTransaction.Text,
             Creditor = fiTransaction.Creditor,
             CreditorText = fiTransaction.CreditorText,
-            CreditorMessage = fiTransaction.CreditorMessage
+            CreditorMessage = fiTransaction.CreditorMessage,
+            Debtor = fiTransaction.OnBehalfOf
          };
       }
    }
@@ -559,6 +565,7 @@ namespace SolneNor.Models.V01
       {
          return new PaymentTransaction
          {
+            Type = fiTransaction.Type,
             PaymentId = fiTransaction.PaymentId,
             PaymentDate = fiTransaction.PaymentDate,
             Account = $"+75<{fiTransaction.Reference}+{fiTransaction.Account}<",
