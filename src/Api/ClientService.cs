@@ -4,8 +4,9 @@
  * and asks AuthenticationHelper for a signed Authorization header plus a salt. It picks the path,
  * and sometimes overrides the HTTP method, by the request's runtime type, then writes the request
  * as a JSON (or XML) body for POST or puts selected fields in the query string for GET. The
- * raw-JSON PostPayment overload does the same for a payment with async I/O. A 2xx reply is deserialized,
- * and every other outcome ends in a ClientException carrying the status code and description.
+ * raw-JSON PostPayment overload does the same for a payment with async I/O. A 2xx reply is
+ * deserialized, and every other outcome ends in a ClientException carrying the status code and
+ * description.
  */
 using System;
 using System.Diagnostics;
