@@ -15,7 +15,7 @@ namespace SolneNor
             ApiServiceHost = "api.solnenor.example";
             // The timeout is in milliseconds, so 480000 is eight minutes. It is passed to every
             // ClientService call.
-            RequestTimeout = 480000;
+            RequestTimeout = ClientService.DefaultTimeout;
 
         }
 

@@ -93,7 +93,7 @@ public static class PaymentRequestExtension
 
     public static PaymentTransaction AddAccountTransfer(this PaymentRequest request, AccountTransferTransaction transaction)
     {
-        transaction.Type = 1;
+        transaction.Type = (int)PaymentType.Domestic;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -102,7 +102,7 @@ public static class PaymentRequestExtension
     {
         // Type is set before Validate, so validation sees code 10; any Type the caller set is
         // overwritten.
-        transaction.Type = 10;
+        transaction.Type = (int)PaymentType.Sepa;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -112,7 +112,7 @@ public static class PaymentRequestExtension
         // Only a Charges value of None is changed, to Shared; any other value the caller chose is
         // kept. Type 11 is then stamped before Validate runs.
         if (transaction.Charges == PaymentCharges.None) transaction.Charges = PaymentCharges.Shared;
-        transaction.Type = 11;
+        transaction.Type = (int)PaymentType.Foreign;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -127,7 +127,7 @@ public static class PaymentRequestExtension
         ValidateCprAccount(payment.Account);
         // Both Easy overloads stamp Type 2; whether the account is CPR or CVR is settled only by
         // which account check ran.
-        transaction.Type = 2;
+        transaction.Type = (int)PaymentType.Easy;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -136,7 +136,7 @@ public static class PaymentRequestExtension
     {
         var payment = (PaymentTransaction)transaction;
         ValidateCvrAccount(payment.Account);
-        transaction.Type = 2;
+        transaction.Type = (int)PaymentType.Easy;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -149,7 +149,7 @@ public static class PaymentRequestExtension
     {
         var payment = (PaymentTransaction)transaction;
         ValidateOcrAccount(payment.Account);
-        transaction.Type = 3;
+        transaction.Type = (int)PaymentType.Giro01;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -158,7 +158,7 @@ public static class PaymentRequestExtension
     {
         var payment = (PaymentTransaction)transaction;
         ValidateOcrAccount(payment.Account);
-        transaction.Type = 4;
+        transaction.Type = (int)PaymentType.Giro04;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -167,7 +167,7 @@ public static class PaymentRequestExtension
     {
         var payment = (PaymentTransaction)transaction;
         ValidateOcrAccount(payment.Account);
-        transaction.Type = 5;
+        transaction.Type = (int)PaymentType.Giro15;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -176,7 +176,7 @@ public static class PaymentRequestExtension
     {
         var payment = (PaymentTransaction)transaction;
         ValidateOcrAccount(payment.Account);
-        transaction.Type = 6;
+        transaction.Type = (int)PaymentType.Fi71;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -185,7 +185,7 @@ public static class PaymentRequestExtension
     {
         var payment = (PaymentTransaction)transaction;
         ValidateOcrAccount(payment.Account);
-        transaction.Type = 7;
+        transaction.Type = (int)PaymentType.Fi73;
         transaction.Validate();
         return request?.Join(transaction);
     }
@@ -194,7 +194,7 @@ public static class PaymentRequestExtension
     {
         var payment = (PaymentTransaction)transaction;
         ValidateOcrAccount(payment.Account);
-        transaction.Type = 8;
+        transaction.Type = (int)PaymentType.Fi75;
         transaction.Validate();
         return request?.Join(transaction);
     }

@@ -337,7 +337,7 @@ namespace SolneNor.Models.V01
       // the base properties.
       return new PaymentTransaction
       {
-        Type = 10,
+        Type = (int)PaymentType.Sepa,
         PaymentId = sepaTransfer.PaymentId,
         PaymentDate = sepaTransfer.PaymentDate,
         Account = sepaTransfer.Iban,
@@ -367,7 +367,7 @@ namespace SolneNor.Models.V01
     {
       // Type is preset to 11 and Charges to Shared, so the Charges check in Validate only fails if
       // the caller resets Charges to its zero value.
-      Type = 11;
+      Type = (int)PaymentType.Foreign;
       // Currency is cleared as for SEPA, so an explicit currency is required to pass Validate.
       Currency = null;
       Charges = PaymentCharges.Shared;
@@ -449,7 +449,7 @@ namespace SolneNor.Models.V01
       // Type is always written as 11 here, even if the caller changed Type on the builder.
       return new PaymentTransaction
       {
-        Type = 11,
+        Type = (int)PaymentType.Foreign,
         PaymentId = foreignTransfer.PaymentId,
         PaymentDate = foreignTransfer.PaymentDate,
         Account = foreignTransfer.Account,
@@ -548,7 +548,7 @@ namespace SolneNor.Models.V01
       // Type 2 is written for both CVR and CPR transfers; only the Account value tells them apart.
       return new PaymentTransaction
       {
-        Type = 2,
+        Type = (int)PaymentType.Easy,
         PaymentId = easyTransfer.PaymentId,
         PaymentDate = easyTransfer.PaymentDate,
         Account = easyTransfer.Cvr,
@@ -596,7 +596,7 @@ namespace SolneNor.Models.V01
     {
       return new PaymentTransaction
       {
-        Type = 2,
+        Type = (int)PaymentType.Easy,
         PaymentId = easyTransfer.PaymentId,
         PaymentDate = easyTransfer.PaymentDate,
         Account = easyTransfer.Cpr,
