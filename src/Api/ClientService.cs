@@ -342,9 +342,9 @@ namespace SolneNor.Api
                     method = "GET";
                 }
 
-                if (request is LinkRequest linkReqeust)
+                if (request is LinkRequest linkRequest)
                 {
-                    authHeader = AuthenticationHelper.CreateAuthenticationHeader(linkReqeust, authParams, out salt);
+                    authHeader = AuthenticationHelper.CreateAuthenticationHeader(linkRequest, authParams, out salt);
                     uri = "utility/createlink";
                     method = "POST";
                 }

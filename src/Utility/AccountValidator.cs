@@ -186,7 +186,7 @@ namespace SolneNor.Utility
             cd[9] = System.Convert.ToInt32(account.Substring(9, 1));
 
             // Beregn modulus 11
-            var mod = 0 + cd[0] * 4 + cd[1] * 3 + cd[2] * 2 + cd[3] * 7 + cd[4] * 6 + cd[5] * 5 + cd[6] * 4 + cd[7] * 3 + cd[8] * 2 + cd[9];
+            var mod = cd[0] * 4 + cd[1] * 3 + cd[2] * 2 + cd[3] * 7 + cd[4] * 6 + cd[5] * 5 + cd[6] * 4 + cd[7] * 3 + cd[8] * 2 + cd[9];
             // The weights are 4,3,2,7,6,5,4,3,2,1; the sum must be divisible by 11, e.g. a sum of
             // 121 passes.
             return mod % 11 == 0;

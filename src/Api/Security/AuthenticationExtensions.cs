@@ -29,10 +29,10 @@ namespace SolneNor.Api.Security
         public static byte[] ToHash(this string s, string hashAlgorithm = "SHA1", Encoding encoding = null)
         {
             if (String.IsNullOrEmpty(s)) { return new byte[0]; }
-            using (var ms = new MemoryStream((encoding ?? Encoding.UTF8).GetBytes((s))))
+            using (var ms = new MemoryStream((encoding ?? Encoding.UTF8).GetBytes(s)))
             {
-                var algorithms = System.Security.Cryptography.HashAlgorithm.Create(hashAlgorithm);
-                var hash = algorithms?.ComputeHash(ms);
+                var algorithm = HashAlgorithm.Create(hashAlgorithm);
+                var hash = algorithm?.ComputeHash(ms);
                 return hash ?? new byte[0];
             }
         }

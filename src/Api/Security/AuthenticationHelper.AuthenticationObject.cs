@@ -11,7 +11,7 @@ namespace SolneNor.Api.Security
 {
     partial class AuthenticationHelper
     {
-        static string GetAuthorizationHeader(string serviceProviderName, Guid serviceProviderKey, string regId, string accountId, string userName, byte[] passwordToken, string requestId, string salt, SolneNor.Models.V01.PaymentRequest request = null)
+        static string GetAuthorizationHeader(string serviceProviderName, Guid serviceProviderKey, string regId, string accountId, string userName, byte[] passwordToken, string requestId, string salt, PaymentRequest request = null)
         {
             return GetAuthorizationHeader(serviceProviderName, serviceProviderKey, regId + accountId, userName, passwordToken, requestId, salt, request);
         }

@@ -115,8 +115,8 @@ namespace SolneNor.Api.Security
             };
 
             var passwordHash = passwordToken.ToHexString();
-            var passwordentryId = authObject.Account;
-            var userEntryId = requestId ?? "";
+            var accountEntryId = authObject.Account;
+            var requestEntryId = requestId ?? "";
             var clientSystem = serviceProviderName;
             // The UTC time as yyyyMMddHHmmss, with no separators.
             var timestampToString = $"{timestamp:yyyyMMddHHmmss}";
@@ -127,8 +127,8 @@ namespace SolneNor.Api.Security
                 // A salt adds a field in sixth place, giving eleven fields instead of ten. The
                 // single hash uses the request id as its Id.
                 var hashEntry = salt == null
-                    ? String.Join("#", new string[] { passwordHash, passwordentryId, "", userEntryId, "", "", "", clientSystem, userEntryId, timestampToString })
-                    : String.Join("#", new string[] { passwordHash, passwordentryId, "", userEntryId, "", salt, "", "", clientSystem, userEntryId, timestampToString });
+                    ? String.Join("#", new string[] { passwordHash, accountEntryId, "", requestEntryId, "", "", "", clientSystem, requestEntryId, timestampToString })
+                    : String.Join("#", new string[] { passwordHash, accountEntryId, "", requestEntryId, "", salt, "", "", clientSystem, requestEntryId, timestampToString });
                 // The HMAC key is the 16 bytes of the provider GUID.
                 using (var hs = new HMACSHA256(serviceProviderKey.ToByteArray()))
                 {
@@ -153,9 +153,8 @@ namespace SolneNor.Api.Security
 
                     // The salt goes between the payment date and the amount.
                     var hashEntry = salt == null
-                        ? String.Join("#", new string[] { passwordHash, passwordentryId, currency, userEntryId, paymentDate, amount, creditorEntryId, clientSystem, paymentEntryId, timestampToString })
-                        : String.Join("#", new string[] { passwordHash, passwordentryId, currency, userEntryId, paymentDate, salt, amount, creditorEntryId, clientSystem, paymentEntryId, timestampToString });
-                    var hashBytes = new byte[0];
+                        ? String.Join("#", new string[] { passwordHash, accountEntryId, currency, requestEntryId, paymentDate, amount, creditorEntryId, clientSystem, paymentEntryId, timestampToString })
+                        : String.Join("#", new string[] { passwordHash, accountEntryId, currency, requestEntryId, paymentDate, salt, amount, creditorEntryId, clientSystem, paymentEntryId, timestampToString });
                     using (var hs = new HMACSHA256(serviceProviderKey.ToByteArray()))
                     {
                         // The slot is found by PaymentId. With duplicate ids, each such
@@ -164,8 +163,7 @@ namespace SolneNor.Api.Security
                         var authHash = authObject.Hash.Where(h => h.Id == transaction.PaymentId).FirstOrDefault();
                         if (authHash != null)
                         {
-                            hashBytes = hs.ComputeHash(Encoding.UTF8.GetBytes(hashEntry));
-                            authHash.Hash = hashBytes;
+                            authHash.Hash = hs.ComputeHash(Encoding.UTF8.GetBytes(hashEntry));
                         }
                     }
                 }
@@ -175,9 +173,7 @@ namespace SolneNor.Api.Security
             // it carries the Basic prefix.
             var json = JsonConvert.SerializeObject(authObject);
             var jsonBytes = Encoding.UTF8.GetBytes(json);
-            var authHeader = "Basic " + Convert.ToBase64String(jsonBytes);
-
-            return authHeader;
+            return "Basic " + Convert.ToBase64String(jsonBytes);
         }
     }
 }
