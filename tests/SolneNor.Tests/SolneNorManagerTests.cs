@@ -12,10 +12,10 @@ using Xunit;
 namespace SolneNor.Tests
 {
     /// <summary>
-    /// Runs the jobs against the bank API stand-in that stubs/run.sh starts; the credentials are
-    /// the ones its bank.json holds, and each test uses its own ids or its own account.
+    /// Runs the manager's calls against the bank API stand-in that stubs/run.sh starts; the
+    /// credentials are the ones its bank.json holds, and each test uses its own ids or account.
     /// </summary>
-    public class ServerJobTests
+    public class SolneNorManagerTests
     {
         private static readonly Guid ErpKey = Guid.Parse("6f1c2b7e-3d4a-4e5f-9a8b-1c2d3e4f5a6b");
 
